@@ -10,28 +10,23 @@ using UnityEngine.UI;
 
 public static class Player
 {
-    public static Dictionary<string, Action<int>> Commands;
+    static Dictionary<string, Action<int>> Commands;
 
     public static void Main()
-    {
-        Console.WriteLine(Start());
-        string line;
-        while (!Engine.Quitting && (line = Console.ReadLine()) != null)
-            Console.WriteLine(Run(line));
-    }
-
-    public static string Start()
     {
         Engine.Scenes = new[] { "Main Menu", "Tutorial", "Tutorial2", "Level1", "Level2" };
         Engine.Build = Build;
         Engine.Quitting = false;
         Engine.Load("Main Menu");
         Engine.Frame(0);
-        return Show();
+        Console.WriteLine(Show());
+        string line;
+        while (!Engine.Quitting && (line = Console.ReadLine()) != null)
+            Console.WriteLine(Run(line));
     }
 
     // Runs one command, then one frame in which no time passes, and returns what the screen shows.
-    public static string Run(string line)
+    static string Run(string line)
     {
         var m = Regex.Match(line.Trim().ToLower(), @"^(.*?)(?:\s+(-?\d+))?$");
         if (!Commands.TryGetValue(m.Groups[1].Value, out var command))

@@ -24,7 +24,7 @@ public class DragDown : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
     {
         Debug.Log("During drag");
         TopColumn.GetComponent<RectTransform>().position = new Vector3((TopColumn.GetComponent<RectTransform>().position).x, Input.mousePosition.y, 0);
-        SecondColumn.GetComponent<RectTransform>().position = new Vector3((TopColumn.GetComponent<RectTransform>().position).x, Input.mousePosition.y, 0);
+        SecondColumn.GetComponent<RectTransform>().position = new Vector3((SecondColumn.GetComponent<RectTransform>().position).x, Input.mousePosition.y, 0);
         if ((TopColumn.GetComponent<RectTransform>().position).y >=-topnum)
             TopColumn.GetComponent<RectTransform>().position = new Vector3((TopColumn.GetComponent<RectTransform>().position).x, topnum, 0);
         if ((SecondColumn.GetComponent<RectTransform>().position).y <= secondnum)
