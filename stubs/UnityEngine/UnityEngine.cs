@@ -95,14 +95,10 @@ namespace UnityEngine
         internal bool started;
         List<(string name, IEnumerator routine, float wait)> coroutines = new List<(string, IEnumerator, float)>();
 
-        internal void Call(string method) =>
+        internal object Call(string method) =>
             GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 
-        public void StartCoroutine(string methodName)
-        {
-            var routine = (IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
-            Resume(methodName, routine);
-        }
+        public void StartCoroutine(string methodName) => Resume(methodName, (IEnumerator)Call(methodName));
 
         public void StopCoroutine(string methodName) => coroutines.RemoveAll(c => c.name == methodName);
 
