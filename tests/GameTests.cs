@@ -124,6 +124,11 @@ public class GameTests
         var log = Level("wait 102");
         Assert.Contains("LosescreenBattery: Battery died", Screen(log));
         Assert.Equal(1, Count(log, "Playing Battery"));
+        var old = Find<BatteryTimer>();
+        var battery = new GameObject("Battery50").AddComponent<BatteryTimer>();
+        (battery.Seconds, battery.Percentage, battery.BatteryLife, battery.source, battery.LosescreenBattery) = (50, 100, old.BatteryLife, old.source, old.LosescreenBattery);
+        for (int i = 0; i < 520; i++) Engine.Frame(0.1f);
+        Assert.Equal(0, battery.Percentage);
     }
 
     [Fact]

@@ -7,7 +7,7 @@ public class BatteryTimer : MonoBehaviour {
     public int Seconds;
     private float x;
     public bool GameOver;
-    private int counter;
+    private float counter;
     public GameObject LosescreenBattery;
     public int Percentage;
     public Text BatteryLife;
@@ -18,7 +18,7 @@ public class BatteryTimer : MonoBehaviour {
     // Use this for initialization
     void Start () {
         source.clip = Battery;
-        x = Seconds / Percentage;
+        x = (float)Seconds / Percentage;
         StartCoroutine("LoseTime");
     }
 
@@ -26,9 +26,9 @@ public class BatteryTimer : MonoBehaviour {
     void Update () {
         BatteryLife.text = Percentage.ToString() + "%";
         Debug.Log(Percentage);
-        if (counter == x)
+        if (counter >= x)
         {
-            counter = 0;
+            counter -= x;
             Percentage -= 1;
         }
         if(Seconds <= 0 && !GameOver)
