@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class BatteryTimer : MonoBehaviour {
     public int Seconds;
-    private float x;
+    private float secondsPerPercent;
     public bool GameOver;
     private float counter;
     public GameObject LosescreenBattery;
@@ -18,7 +18,7 @@ public class BatteryTimer : MonoBehaviour {
     // Use this for initialization
     void Start () {
         source.clip = Battery;
-        x = (float)Seconds / Percentage;
+        secondsPerPercent = (float)Seconds / Percentage;
         StartCoroutine("LoseTime");
     }
 
@@ -26,9 +26,9 @@ public class BatteryTimer : MonoBehaviour {
     void Update () {
         BatteryLife.text = Percentage.ToString() + "%";
         Debug.Log(Percentage);
-        if (counter >= x)
+        if (counter >= secondsPerPercent)
         {
-            counter -= x;
+            counter -= secondsPerPercent;
             Percentage -= 1;
         }
         if(Seconds <= 0 && !GameOver)
